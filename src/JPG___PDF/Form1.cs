@@ -8,6 +8,7 @@ using System.Data.OleDb;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Drawing;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace JPG合并成PDF
 {
@@ -450,14 +451,14 @@ private void button1_Click_1(object sender, EventArgs e)
             int rowStart = 4;
             int pertotalrows =33;
 
-                string templateFile=Application.StartupPath+"\\template.xlsx";
+                string templateFile=Path.Combine(Application.StartupPath, "template.xlsx");
                 string sourceDir = txtSourceDir.Text;
                 string imgFile = txtImageDir.Text;
                 string[] filenamelist = Directory.GetFiles(sourceDir, "*.xls?");// get file list  
 
-                Array.Sort(filenamelist, StrCmpLogicalW);
+                Array.Sort(filenamelist, new NaturalStringComparer());
 
-                string threeFile = imgFile + "\\" + imgFile.Substring(imgFile.LastIndexOf("\\") + 1) + Path.GetExtension(templateFile);
+                string threeFile = Path.Combine(imgFile, Path.GetFileName(imgFile) + Path.GetExtension(templateFile));
 
                 File.Copy(templateFile, threeFile, true);
                 ShowInfo2("共有【" + filenamelist.Length.ToString() + "】个卷内目录", 1);
@@ -691,7 +692,7 @@ private void button1_Click_1(object sender, EventArgs e)
 
         void LoadDat()
         {
-            string logFile = Application.StartupPath + "\\setting.ini";
+            string logFile = Path.Combine(Application.StartupPath, "setting.ini");
             if (File.Exists(logFile))
             {
                 System.IO.FileStream fs = new System.IO.FileStream(logFile, System.IO.FileMode.Open);
@@ -711,7 +712,7 @@ private void button1_Click_1(object sender, EventArgs e)
         }
         void SaveDat()
         {
-            string logFile = Application.StartupPath + "\\setting.ini";
+            string logFile = Path.Combine(Application.StartupPath, "setting.ini");
             if (File.Exists(logFile))
             {
                 System.IO.FileStream fs = new System.IO.FileStream(logFile, System.IO.FileMode.Create);
@@ -780,7 +781,7 @@ private void button1_Click_1(object sender, EventArgs e)
 
                 ShowInfo2("整理模板EXCEL...", 1);
 
-                string templateFile=Application.StartupPath+"\\template.xlsx";
+                string templateFile=Path.Combine(Application.StartupPath, "template.xlsx");
                
                 xlApp = new Excel.ApplicationClass();
                 xlBook = xlApp.Workbooks.Open(templateFile, false, missing, missing, missing, missing, missing,
