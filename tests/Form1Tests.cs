@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -182,5 +183,58 @@ public class Form1Tests : IDisposable
         MethodInfo main = typeof(Form1).Assembly.EntryPoint;
 
         Assert.Equal(new[] { "软件没有使用加密狗！" }, CloseNewForms(() => main.Invoke(null, null)));
+    }
+
+    [Fact]
+    public void TheReadingCallsHoldTheRowsThatTheirLoopsRead()
+    {
+        string file = Path.Combine(dir, "卷内.xlsx");
+        using (ExcelPackage package = new ExcelPackage(new FileInfo(file)))
+        {
+            ExcelWorksheet sheet = package.Workbook.Worksheets.Add("卷内");
+            for (int row = 1; row <= 26; row++)
+                for (int column = row == 25 ? 2 : 1; column <= 7; column++)
+                    sheet.Cells[row, column].Value = row + "-" + column;
+            package.Save();
+        }
+
+        // Every other row after the title rows, the next page's title rows skipped, up to a row with no A.
+        DataTable catalogue = form.ReadExcelToDS(file).Tables[0];
+        Assert.Equal(new[] { 4, 6, 8, 10, 12, 14, 16, 18, 23 }.Select(row => row + "-1|" + row + "-6"),
+            catalogue.Rows.Cast<DataRow>().Select(dataRow => dataRow[0] + "|" + dataRow[1]));
+        DataTable details = form.ReadExcelToDS2(file).Tables[0];
+        Assert.Equal(new[] { 3, 5, 7, 9, 11, 13, 15, 17, 21, 23 }.Select(row => string.Join("|", Enumerable.Range(1, 7).Select(column => row + "-" + column))),
+            details.Rows.Cast<DataRow>().Select(dataRow => string.Join("|", dataRow.ItemArray)));
+
+        DataTable sheetTable = Form1.GetExcelToDataSetBySheet(file, "卷内").Tables["卷内"];
+        Assert.Equal(new[] { "F1", "F2", "F3", "F4", "F5", "F6", "F7" }, sheetTable.Columns.Cast<DataColumn>().Select(column => column.ColumnName));
+        Assert.Equal(26, sheetTable.Rows.Count);
+        Assert.Equal(DBNull.Value, sheetTable.Rows[24]["F1"]);
+        Assert.Equal("26-7", sheetTable.Rows[25]["F7"]);
+    }
+
+    [Fact]
+    public void TheRewritingCallsChangeOneCellOfTheSavedFile()
+    {
+        string file = Path.Combine(dir, "卷内.xlsx");
+        using (ExcelPackage package = new ExcelPackage(new FileInfo(file)))
+        {
+            ExcelWorksheet sheet = package.Workbook.Worksheets.Add("卷内");
+            sheet.Cells["D5"].Value = "旧";
+            sheet.Cells["D5"].Style.Font.Color.SetColor(System.Drawing.Color.Red);
+            sheet.Cells["D5"].Style.Font.UnderLine = true;
+            package.Save();
+        }
+
+        Assert.Empty(CloseNewForms(() => Form1.updateExcelCell(file, "卷内", 5, 3, "新")));
+        Assert.Empty(CloseNewForms(() => form.changeXLSCELLStyle(file, 1, 5, 3)));
+
+        using (ExcelPackage package = new ExcelPackage(new FileInfo(file)))
+        {
+            ExcelRange cell = FirstSheet(package).Cells["D5"];
+            Assert.Equal("新", cell.Text);
+            Assert.Equal("FF010000", cell.Style.Font.Color.Rgb);
+            Assert.False(cell.Style.Font.UnderLine);
+        }
     }
 }
