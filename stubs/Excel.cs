@@ -187,25 +187,17 @@ namespace Microsoft.Office.Interop.Excel
 
         public Font Font { get { return new RangeFont(area.Style.Font); } }
 
-        public Range Rows
+        // The same cells, with Count counting what Rows or Columns counts.
+        Range Counting(int count)
         {
-            get
-            {
-                Range rows = new Range(sheet, top, left, bottom, right);
-                rows.count = bottom - top + 1;
-                return rows;
-            }
+            Range same = new Range(sheet, top, left, bottom, right);
+            same.count = count;
+            return same;
         }
 
-        public Range Columns
-        {
-            get
-            {
-                Range columns = new Range(sheet, top, left, bottom, right);
-                columns.count = right - left + 1;
-                return columns;
-            }
-        }
+        public Range Rows { get { return Counting(bottom - top + 1); } }
+
+        public Range Columns { get { return Counting(right - left + 1); } }
 
         public int Count { get { return count; } }
 
