@@ -777,7 +777,7 @@ private void button1_Click_1(object sender, EventArgs e)
             int pertotalrows =33;
             
                 double juanMaxRow = double.Parse(txtJuanMaxRow.Text);
-                int totalPage = (int)Math.Ceiling((juanMaxRow/33));
+                int totalPage = (int)Math.Ceiling(juanMaxRow / pertotalrows);
 
                 ShowInfo2("整理模板EXCEL...", 1);
 
